@@ -4,12 +4,9 @@ namespace AsterNET.Extensions.FastAGI.Helpers
 {
     public class AgentHelper
     {         
-        /// <summary>
-        /// Always returns null; callers get no command to send.
-        /// </summary>
         public static ExecCommand AgentLogin(string agentNumber, params string[] options)
         {
-            return null;     
+            return new ExecCommand("AgentLogin", string.Format("{0},{1}", agentNumber, string.Join(",", options)));     
         }
     }
 }
