@@ -10,14 +10,11 @@ namespace AsterNET.FastAGI
     {
         public AGIReply(string line)
         {
-            Line = line;
             var start = line.IndexOf('(');
             var end = line.LastIndexOf(')');
             if (start >= 0 && end > start)
                 Extra = line.Substring(start + 1, end - start - 1);
         }
-
-        public string Line { get; private set; }
 
         //The text inside the parentheses, null where the line has none.
         public string Extra { get; private set; }
@@ -37,13 +34,12 @@ namespace AsterNET.FastAGI
 
         public AGIReply LastReply { get; private set; }
 
-        public AGIReply SendCommand(AGICommand command)
+        public void SendCommand(AGICommand command)
         {
             writer.Write(command.BuildCommand() + "\n");
             writer.Flush();
             var line = reader.ReadLine() ?? throw new EndOfStreamException("Asterisk closed the channel.");
             LastReply = new AGIReply(line);
-            return LastReply;
         }
     }
 
