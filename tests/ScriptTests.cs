@@ -63,7 +63,7 @@ namespace AsterNET.Extensions.FastAGI.Tests
         public void DialWithoutOptionsAndWithUrl()
         {
             Assert.Equal("EXEC Dial \"SIP/100,30\"", Run(s => s.Dial("SIP/100", 30, null, null), "200 result=0", "200 result=1 (ANSWER)")[0]);
-            Assert.Equal("EXEC Dial \"SIP/100,30,m,http://x\"", Run(s => s.Dial("SIP/100", 30, "http://x", "m"), "200 result=0", "200 result=1 (ANSWER)")[0]);
+            Assert.Equal("EXEC Dial \"SIP/100,30,mh,http://x\"", Run(s => s.Dial("SIP/100", 30, "http://x", "m", "h"), "200 result=0", "200 result=1 (ANSWER)")[0]);
         }
 
         [Fact]
@@ -75,7 +75,7 @@ namespace AsterNET.Extensions.FastAGI.Tests
         [Fact]
         public void DialCommandOnly()
         {
-            Assert.Equal("EXEC Dial \"SIP/100,30,m,http://x\"", Send(DialHelper.Dial("SIP/100", 30, "http://x", "m")));
+            Assert.Equal("EXEC Dial \"SIP/100,30,mh,http://x\"", Send(DialHelper.Dial("SIP/100", 30, "http://x", "m", "h")));
         }
 
         [Fact]
@@ -98,7 +98,7 @@ namespace AsterNET.Extensions.FastAGI.Tests
                 s.MixMonitor("call.wav", "/bin/done", MixMonitorOptions.AppendToFile(), MixMonitorOptions.AdjustHeardVolume(2));
                 s.MixMonitor("call.wav", null, MixMonitorOptions.OnlyWhenBridged());
             });
-            Assert.Equal(new[] { "EXEC MixMonitor \"call.wav,a,v(2),/bin/done\"", "EXEC MixMonitor \"call.wav,b\"" }, sent);
+            Assert.Equal(new[] { "EXEC MixMonitor \"call.wav,av(2),/bin/done\"", "EXEC MixMonitor \"call.wav,b\"" }, sent);
         }
 
         [Fact]
@@ -119,7 +119,7 @@ namespace AsterNET.Extensions.FastAGI.Tests
         [Fact]
         public void ReceiveFaxWithOptions()
         {
-            Assert.Equal(new[] { "EXEC ReceiveFax \"fax.tif,s\"" }, Run(s => s.ReceiveFax("fax.tif", FaxOptions.SendManagerEvents())));
+            Assert.Equal(new[] { "EXEC ReceiveFax \"fax.tif,fs\"" }, Run(s => s.ReceiveFax("fax.tif", FaxOptions.AllowAudioFailback(), FaxOptions.SendManagerEvents())));
         }
 
         [Fact]
@@ -144,10 +144,10 @@ namespace AsterNET.Extensions.FastAGI.Tests
         {
             var sent = Run(s =>
             {
-                s.Voicemail("100", "default", VoicemailOptions.Unavailable());
+                s.Voicemail("100", "default", VoicemailOptions.SkipInstructions(), VoicemailOptions.Unavailable());
                 s.Voicemail("100", new[] { VoicemailOptions.Busy() });
             });
-            Assert.Equal(new[] { "EXEC Voicemail \"100@default,u\"", "EXEC Voicemail \"100,b\"" }, sent);
+            Assert.Equal(new[] { "EXEC Voicemail \"100@default,su\"", "EXEC Voicemail \"100,b\"" }, sent);
         }
 
         [Fact]
@@ -155,10 +155,10 @@ namespace AsterNET.Extensions.FastAGI.Tests
         {
             var sent = Run(s =>
             {
-                s.VoicemailMain("100", "default", VoicemailMainOptions.SkipPasswordCheck());
+                s.VoicemailMain("100", "default", VoicemailMainOptions.SkipPasswordCheck(), VoicemailMainOptions.AutoPlay(VoicemailFolders.Old));
                 s.VoicemailMain("100");
             });
-            Assert.Equal(new[] { "EXEC VoicemailMain \"100@default,s\"", "EXEC VoicemailMain \"100,\"" }, sent);
+            Assert.Equal(new[] { "EXEC VoicemailMain \"100@default,sa(Old)\"", "EXEC VoicemailMain \"100,\"" }, sent);
         }
 
         [Fact]

@@ -6,7 +6,7 @@ namespace AsterNET.Extensions.FastAGI.Helpers
     {         
         public static ExecCommand AgentLogin(string agentNumber, params string[] options)
         {
-            return new ExecCommand("AgentLogin", string.Format("{0},{1}", agentNumber, string.Join(",", options)));     
+            return new ExecCommand("AgentLogin", string.Format("{0},{1}", agentNumber, string.Join("", options)));     
         }
     }
 }

@@ -195,9 +195,9 @@ namespace AsterNET.Extensions.FastAGI.Helpers
                arguments = string.Format("{0},{1}", peer, timeout);
             else
             if (url == null)
-                arguments = string.Format("{0},{1},{2}", peer, timeout, string.Join(",", options));
+                arguments = string.Format("{0},{1},{2}", peer, timeout, string.Join("", options));
             else
-                arguments = string.Format("{0},{1},{2},{3}", peer, timeout, string.Join(",", options), url);
+                arguments = string.Format("{0},{1},{2},{3}", peer, timeout, string.Join("", options), url);
             // Returns the command without sending it; use the channel overload to get a status.
             return new ExecCommand("Dial", arguments);
         }
@@ -212,9 +212,9 @@ namespace AsterNET.Extensions.FastAGI.Helpers
             if (options == null)
                 arguments = string.Format("{0},{1}", peer, timeout);
             else if (url == null)
-                arguments = string.Format("{0},{1},{2}", peer, timeout, string.Join(",", options));
+                arguments = string.Format("{0},{1},{2}", peer, timeout, string.Join("", options));
             else
-                arguments = string.Format("{0},{1},{2},{3}", peer, timeout, string.Join(",", options), url);
+                arguments = string.Format("{0},{1},{2},{3}", peer, timeout, string.Join("", options), url);
 
             channel.SendCommand(new ExecCommand("Dial", arguments));
             channel.SendCommand(new GetVariableCommand("DIALSTATUS"));            

@@ -51,7 +51,7 @@ namespace AsterNET.Extensions.FastAGI.Helpers
         {
             string strings;
             // A null options array makes string.Join throw ArgumentNullException.
-            var args = string.Join(",", options);
+            var args = string.Join("", options);
 
             if (command == null)
                 strings = string.Format("{0},{1}", filename, args);

@@ -34,7 +34,7 @@ namespace AsterNET.Extensions.FastAGI.Helpers
         public static ExecCommand ReceiveFax(string filename, params string[] options)
         {
             // A null options array makes string.Join throw.
-            var opt = string.Join(",", options);
+            var opt = string.Join("", options);
             var fax = string.Format("{0},{1}", filename, opt);
             return new ExecCommand("ReceiveFax", fax);
         }

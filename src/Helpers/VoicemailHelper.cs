@@ -72,9 +72,9 @@ namespace AsterNET.Extensions.FastAGI.Helpers
 
             // Null and empty context are both treated as no context.
             if(!string.IsNullOrEmpty(context))
-                @params = string.Format("{0}@{1},{2}", mailbox,context, string.Join(",", flags));
+                @params = string.Format("{0}@{1},{2}", mailbox,context, string.Join("", flags));
             else
-                @params = string.Format("{0},{1}", mailbox, string.Join(",", flags));
+                @params = string.Format("{0},{1}", mailbox, string.Join("", flags));
 
             return new ExecCommand("Voicemail", @params);
         }

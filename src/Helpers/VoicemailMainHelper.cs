@@ -67,7 +67,7 @@ namespace AsterNET.Extensions.FastAGI.Helpers
         public static ExecCommand VoicemailMain(string mailbox, string context, params string[] options)
         {
             // A null options array makes string.Join throw.
-            var opts = string.Join(",", options);
+            var opts = string.Join("", options);
             string @params;
 
             // Null and empty context both drop the "@context" part.
