@@ -49,16 +49,16 @@ namespace AsterNET.Extensions.FastAGI.Helpers
         /// </summary>
         public static ExecCommand MixMonitor(string filename,string command = null ,params string[] options)
         {
-            string strings;
+            string arguments;
             // A null options array makes string.Join throw ArgumentNullException.
-            var args = string.Join("", options);
+            var opts = string.Join("", options);
 
             if (command == null)
-                strings = string.Format("{0},{1}", filename, args);
+                arguments = string.Format("{0},{1}", filename, opts);
             else
-                strings = string.Format("{0},{1},{2}", filename, args, command);
+                arguments = string.Format("{0},{1},{2}", filename, opts, command);
 
-            return new ExecCommand("MixMonitor", strings);
+            return new ExecCommand("MixMonitor", arguments);
         }
     }
 }

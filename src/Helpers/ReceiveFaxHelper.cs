@@ -35,8 +35,8 @@ namespace AsterNET.Extensions.FastAGI.Helpers
         {
             // A null options array makes string.Join throw.
             var opt = string.Join("", options);
-            var fax = string.Format("{0},{1}", filename, opt);
-            return new ExecCommand("ReceiveFax", fax);
+            var arguments = string.Format("{0},{1}", filename, opt);
+            return new ExecCommand("ReceiveFax", arguments);
         }
     }
 }
