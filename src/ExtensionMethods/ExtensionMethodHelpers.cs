@@ -23,9 +23,9 @@ namespace AsterNET.Extensions.FastAGI.ExtensionMethods
             var t = obj.GetType();
             // Only non-public instance properties match; a missing name gives null and the next
             // line then throws.
-            var field = t.GetProperty(name, BindingFlags.Instance | BindingFlags.NonPublic);
+            var property = t.GetProperty(name, BindingFlags.Instance | BindingFlags.NonPublic);
             // The cast throws if the property value is not of type T.
-            return (T)field.GetValue(obj, null);
+            return (T)property.GetValue(obj, null);
         } 
     }
 }
